@@ -711,9 +711,8 @@ namespace JalmeRia {
 			"Speicher entfernen?", MessageBoxButtons.YesNo,
 				MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
 			if (result == DialogResult.Yes) {
-				// The grid row index is used as the table index, which matches only while the grid
-				// shows the table in its own order.
-				DS_jalmeRia.Tables["Speicher"].Rows.RemoveAt(DG_speicher.CurrentRow.Index);
+				// The row the grid line is bound to, so a sorted grid removes the selected memory.
+				DS_jalmeRia.Tables["Speicher"].Rows.Remove(((DataRowView)DG_speicher.CurrentRow.DataBoundItem).Row);
 			}
 		}
 

@@ -767,7 +767,6 @@ namespace JalmeRia
 			this.DG_events.AllowUserToResizeColumns = false;
 			this.DG_events.AllowUserToResizeRows = false;
 			this.DG_events.AutoGenerateColumns = false;
-			this.DG_events.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
 			this.DG_events.BorderStyle = System.Windows.Forms.BorderStyle.None;
 			this.DG_events.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
 			this.DG_events.Columns.AddRange(new DataGridViewColumn[] {
@@ -782,6 +781,9 @@ namespace JalmeRia
 			this.typDataGridViewTextBoxColumn,
 			this.statusDataGridViewTextBoxColumn,
 			this.timesort});
+			// Set after the columns exist: under Mono, AllCells on an empty column list throws in
+			// CalculateColumnCellWidth.
+			this.DG_events.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
 			this.DG_events.ContextMenuStrip = this.CM_Events;
 			this.DG_events.DataSource = this.eventBindingSource2;
 			this.DG_events.Dock = System.Windows.Forms.DockStyle.Fill;
