@@ -899,7 +899,7 @@ namespace JalmeRia {
 		}
 
 		/// <summary>
-		/// Draws a 6-column glyph with its left edge at hpos. Each byte of ch is one LED column,
+		/// Draws a glyph of ch.Length columns with its left edge at hpos. Each byte of ch is one LED column,
 		/// and bit col+1 lights row 7 - col. So bit 1 is the bottom row and bit 0 is not read. In
 		/// wide mode each column is drawn twice, 14 px apart, giving an 84 px glyph.
 		/// </summary>
@@ -909,7 +909,7 @@ namespace JalmeRia {
 			int row, col;
 			sx = 7;
 			sy = 7;
-			for (row = 0; row < 6; row++) {
+			for (row = 0; row < ch.Length; row++) {
 				int bv = 1;
 				if (breit) {
 					int xAus = (row * 2 * sx) + row_hpos;
@@ -1467,7 +1467,7 @@ namespace JalmeRia {
 						showGraph = false;
 					}
 				} else if (nextch >= ' ') {
-					drawChar(memHdc, FontsTable.fonts[isoFont][nextch], i * 6 * 7);
+					drawChar(memHdc, FontsTable.zeichenSpalten(nextch, isoFont), i * 6 * 7);
 					if (breit) {
 						i = i + 2;
 					} else {
@@ -1519,7 +1519,7 @@ namespace JalmeRia {
 					}
 				}
 			} else {
-				drawChar(memHdc, FontsTable.fonts[isoFont][nextCh], draw_width);
+				drawChar(memHdc, FontsTable.zeichenSpalten(nextCh, isoFont), draw_width);
 			}
 		}
 
