@@ -2588,13 +2588,14 @@ namespace JalmeRia {
 									break;
 								default:
 									if (i >= 8) {
-										// resp collects all 8 name bytes, zero padding included,
-										// and that string is used as the table key.
+										// resp collects all 8 name bytes; the zero padding is
+										// stripped before resp is used as the table key.
 										resp = resp + Convert.ToChar(eve[i]);
 									}
 									break;
 							}
 						}
+						resp = resp.TrimEnd('\0');
 						if (DS_jalmeRia.Tables["Speicher"].Rows.Find(resp) == null) {
 							nachricht("Speicher zum Event nicht vorhanden\n\r", "Fehler 30");
 						} else {
