@@ -217,7 +217,7 @@ namespace JalmeRia {
 		private System.Windows.Forms.OpenFileDialog OFD_speicher;
 		private System.Windows.Forms.SaveFileDialog SFD_speicher;
 		private System.Windows.Forms.ToolStripMenuItem öffnenToolStripMenuItem;
-		private System.Windows.Forms.DataGridView DG_speicher;
+		private JalmeRia.DatenGridView DG_speicher;
 		private System.Windows.Forms.ToolStripStatusLabel SL_status;
 		private System.Windows.Forms.ToolStripMenuItem lauflichtToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem sendenToolStripMenuItem;
@@ -3087,7 +3087,7 @@ namespace JalmeRia {
             this.PB_anzeige = new System.Windows.Forms.PictureBox();
             this.BT_start = new System.Windows.Forms.Button();
             this.BT_stop = new System.Windows.Forms.Button();
-            this.DG_speicher = new System.Windows.Forms.DataGridView();
+            this.DG_speicher = new JalmeRia.DatenGridView();
             this.SpeicherName = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.SpeicherText = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();

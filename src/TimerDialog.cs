@@ -143,10 +143,10 @@ namespace JalmeRia
 					DialogResult result = MessageBox.Show("Zeilen löschen?", "Bestätigung", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
 					cancel_del = result == DialogResult.No;
 				} else {
-					// This branch handles later rows of a batch. When the countdown reaches 1 or
-					// less, the batch state resets for the next delete.
+					// This branch handles later rows of a batch. When the countdown reaches 0,
+					// the batch state resets for the next delete.
 					to_delete--;
-					if(to_delete <= 1) {
+					if(to_delete <= 0) {
 						to_delete = 0;
 						if(cancel_del) {
 							e.Cancel = true;
@@ -687,7 +687,7 @@ namespace JalmeRia
 		private System.Windows.Forms.Button BT_speichern;
 		private System.Windows.Forms.Button BT_löschen;
 		private System.Windows.Forms.HelpProvider helpProvider1;
-		private System.Windows.Forms.DataGridView DG_events;
+		private JalmeRia.DatenGridView DG_events;
 		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
 		private System.ComponentModel.IContainer components;
 		private JalmeRiaDaten jalmeRiaDaten;
@@ -700,7 +700,7 @@ namespace JalmeRia
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TimerDialog));
 			this.dataGridViewComboBoxColumn1 = new System.Windows.Forms.DataGridViewComboBoxColumn();
 			this.splitContainer2 = new System.Windows.Forms.SplitContainer();
-			this.DG_events = new System.Windows.Forms.DataGridView();
+			this.DG_events = new JalmeRia.DatenGridView();
 			this.aktivDataGridViewCheckBoxColumn = new System.Windows.Forms.DataGridViewCheckBoxColumn();
 			this.speicherNameDataGridViewTextBoxColumn = new System.Windows.Forms.DataGridViewComboBoxColumn();
 			this.speicherBindingSource = new System.Windows.Forms.BindingSource(this.components);

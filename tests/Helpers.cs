@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 
 namespace JalmeRia.Tests
@@ -17,7 +18,8 @@ namespace JalmeRia.Tests
 			try {
 				return target.GetType().GetMethod(name, All).Invoke(target, args);
 			} catch (TargetInvocationException e) {
-				throw e.InnerException;
+				ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+				throw;
 			}
 		}
 

@@ -86,6 +86,31 @@ namespace JalmeRia.Tests
 			StringAssert.StartsWith("abgelehnt: Der Speichername muss aus Buchstaben", Validate("Müll"));
 		}
 
+		static void TypeName(DataGridView grid, int row, string name)
+		{
+			grid.CurrentCell = grid.Rows[row].Cells[0];
+			grid.BeginEdit(true);
+			grid.EditingControl.Text = name;
+			grid.EndEdit();
+			Application.DoEvents();
+		}
+
+		[Test]
+		public void NameTypedIntoNewRowAddsMemoryAndRefusedNameKeepsRow()
+		{
+			DataGridView grid = Start.Grid(sd);
+			DataTable speicher = sd.getDataset().Tables["Speicher"];
+			TypeName(grid, grid.NewRowIndex, "LAUF");
+			Assert.IsNotNull(speicher.Rows.Find("LAUF"));
+			Assert.AreEqual(2, speicher.Rows.Count);
+
+			TypeName(grid, 1, "A-B");
+			grid.CurrentCell = grid.Rows[0].Cells[0];
+			Application.DoEvents();
+			Assert.AreEqual(1, grid.CurrentCell.RowIndex, "a refused name keeps the user in its row");
+			StringAssert.StartsWith("Der Speichername muss aus Buchstaben", grid.Rows[1].ErrorText);
+		}
+
 		[Test]
 		public void EditorHandsBackTextWithPictogram()
 		{

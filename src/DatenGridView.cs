@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+
+namespace JalmeRia
+{
+	/// <summary>
+	/// The grid of the memories and of the timers; under .NET a plain DataGridView. Under Mono it
+	/// makes up for three differences of Mono's DataGridView that stop the grids' jobs:
+	/// - Bound to a table, it calls AddNew twice whenever its current cell reaches the new-row line,
+	///   also when a table is bound or cleared, and never cancels it; the empty rows break the
+	///   SpeicherName key and the timer checks, and a value typed into that line is lost. Here the
+	///   new-row line stays unbound, and once a value is typed into it the row is added to the
+	///   bound table, where the user goes on.
+	/// - It never raises RowValidating. Here it is raised when a row is left, and a row the handler
+	///   refuses is entered again.
+	/// - Its Delete key removes the selected rows without UserDeletingRow. Here each row is offered
+	///   to UserDeletingRow first.
+	/// </summary>
+	public class DatenGridView : DataGridView
+	{
+		private static readonly bool mono = Type.GetType("Mono.Runtime") != null;
+		private bool rowAdded;
+
+		protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
+		{
+			if (!mono || DataSource == null) {
+				base.OnUserAddedRow(e);
+			}
+		}
+
+		protected override void OnCellLeave(DataGridViewCellEventArgs e)
+		{
+			// Under Mono, binding another table leaves a cell of a row that has been rebuilt.
+			if (!mono || e.ColumnIndex >= 0 && e.RowIndex < Rows.Count) {
+				base.OnCellLeave(e);
+			}
+		}
+
+		protected override void OnRowLeave(DataGridViewCellEventArgs e)
+		{
+			base.OnRowLeave(e);
+			if (mono && e.ColumnIndex >= 0 && e.RowIndex >= 0 && e.RowIndex < Rows.Count) {
+				validateRow(e.ColumnIndex, e.RowIndex);
+			}
+		}
+
+		private void validateRow(int column, int row)
+		{
+			DataGridViewCellCancelEventArgs leaving = new DataGridViewCellCancelEventArgs(column, row);
+			OnRowValidating(leaving);
+			if (leaving.Cancel) {
+				BeginInvoke((MethodInvoker)delegate {
+					CurrentCell = Rows[row].Cells[column];
+				});
+			}
+		}
+
+		protected override void OnCellValidating(DataGridViewCellValidatingEventArgs e)
+		{
+			base.OnCellValidating(e);
+			if (!mono || e.Cancel || DataSource == null || !Rows[e.RowIndex].IsNewRow || e.FormattedValue == null
+				|| e.FormattedValue.Equals("") || e.FormattedValue.Equals(Rows[e.RowIndex].Cells[e.ColumnIndex].FormattedValue)) {
+				return;
+			}
+			int column = e.ColumnIndex;
+			DataTable table = ((DataView)((CurrencyManager)BindingContext[DataSource, DataMember]).List).Table;
+			DataRow row = table.NewRow();
+			try {
+				row[Columns[column].DataPropertyName] = e.FormattedValue;
+				table.Rows.Add(row);
+			} catch (Exception ex) {
+				OnDataError(false, new DataGridViewDataErrorEventArgs(ex, column, e.RowIndex, DataGridViewDataErrorContexts.Commit));
+				return;
+			}
+			// Mono's own commit into the unbound line fails next; OnDataError drops that error.
+			rowAdded = true;
+			BeginInvoke((MethodInvoker)delegate {
+				rowAdded = false;
+				CancelEdit();
+				Focus();
+				foreach (DataGridViewRow added in Rows) {
+					DataRowView item = added.DataBoundItem as DataRowView;
+					if (item != null && item.Row == row) {
+						OnCellValueChanged(new DataGridViewCellEventArgs(column, added.Index));
+						// The user goes on in the added row, unless another row was chosen meanwhile.
+						if (CurrentCell != null && CurrentCell.OwningRow.IsNewRow) {
+							CurrentCell = added.Cells[CurrentCell.ColumnIndex];
+						} else {
+							validateRow(column, added.Index);
+						}
+					}
+				}
+			});
+		}
+
+		protected override void OnDataError(bool displayErrorDialogIfNoHandler, DataGridViewDataErrorEventArgs e)
+		{
+			if (!rowAdded) {
+				base.OnDataError(displayErrorDialogIfNoHandler, e);
+			}
+			rowAdded = false;
+		}
+
+		protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+		{
+			if (!mono || e.KeyCode != Keys.Delete || !AllowUserToDeleteRows || DataSource == null) {
+				return base.ProcessDataGridViewKey(e);
+			}
+			List<DataGridViewRow> selected = new List<DataGridViewRow>();
+			foreach (DataGridViewRow row in SelectedRows) {
+				if (!row.IsNewRow) {
+					selected.Add(row);
+				}
+			}
+			foreach (DataGridViewRow row in selected) {
+				DataGridViewRowCancelEventArgs deleting = new DataGridViewRowCancelEventArgs(row);
+				OnUserDeletingRow(deleting);
+				if (!deleting.Cancel) {
+					((CurrencyManager)BindingContext[DataSource, DataMember]).RemoveAt(row.Index);
+				}
+			}
+			return selected.Count > 0;
+		}
+	}
+}
