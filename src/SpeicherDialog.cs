@@ -980,6 +980,10 @@ namespace JalmeRia {
 			// First tick after Start: DCs are created from the PictureBox, the star frames are
 			// rendered, and the effect flags and counters listed below are reset.
 			if (grahpicInit) {
+				if (anzeigeGraphic != null) {
+					anzeigeGraphic.ReleaseHdc(anzeigeHdc);
+					anzeigeGraphic.Dispose();
+				}
 				anzeigeGraphic = PB_anzeige.CreateGraphics();
 				anzeigeHdc = anzeigeGraphic.GetHdc();
 				memHdc = new IntPtr(CreateCompatibleDC(anzeigeHdc));
@@ -1265,14 +1269,11 @@ namespace JalmeRia {
 						currentCharhandled = true;
 						break;
 					case Control.TEXTSTEUERSCHRIFT_GRAFIK:
-						// The char after the tag is the 1-based graphic number, read straight from
-						// currentText. A number outside Grafik.grafiken, or a graphic of more than
-						// currentGraphicMAXLength glyphs, leaves the tag unhandled, and reading
-						// goes on.
-						char[] grafikNr = new char[1];
-						currentText.CopyTo(currentChar, grafikNr, 0, 1);
-						currentChar++;
-						currentGraphic = (int)grafikNr[0];
+						// The char after the tag is the 1-based graphic number, read with nextChar()
+						// like the PAUSE parameter. A number outside Grafik.grafiken, or a graphic of
+						// more than currentGraphicMAXLength glyphs, leaves the tag unhandled, and
+						// reading goes on.
+						currentGraphic = (int)nextChar();
 						if (currentGraphic > 0 && currentGraphic <= Grafik.grafiken.GetLength(0)) {
 							currentGraphicLength = Grafik.grafiken[currentGraphic - 1].GetLength(0);
 							if (currentGraphicLength > 0 && currentGraphicLength <= currentGraphicMAXLength) {

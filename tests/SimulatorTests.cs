@@ -36,26 +36,94 @@ namespace JalmeRia.Tests
 			return lit;
 		}
 
+		/// <summary>
+		/// Selects a new memory with the text and starts the simulation; the test ticks it.
+		/// </summary>
+		static SpeicherDialog Play(string text)
+		{
+			SpeicherDialog sd = Start.Main();
+			Start.AddMemory(sd, "T1", text);
+			DataGridView grid = Start.Grid(sd);
+			grid.CurrentCell = grid.Rows[1].Cells[0];
+			StartSimulation(sd);
+			return sd;
+		}
+
+		static void StartSimulation(SpeicherDialog sd)
+		{
+			Priv.Click(sd, "BT_start_Click");
+			Priv.Get<System.Timers.Timer>(sd, "scrollTimer").Enabled = false;
+		}
+
+		static void Tick(SpeicherDialog sd, int ticks)
+		{
+			for (int tick = 0; tick < ticks; tick++) {
+				Priv.Call(sd, "TI_scroll_Tick", null, EventArgs.Empty);
+			}
+			Application.DoEvents();
+		}
+
+		static void StopAndClose(SpeicherDialog sd)
+		{
+			Priv.Click(sd, "BT_start_Click");
+			sd.Dispose();
+		}
+
 		[Test]
 		public void StartedSimulationScrollsUprightText()
 		{
-			SpeicherDialog sd = Start.Main();
+			SpeicherDialog sd = Play("T");
 			try {
-				Start.AddMemory(sd, "T1", "T");
-				DataGridView grid = Start.Grid(sd);
-				grid.CurrentCell = grid.Rows[1].Cells[0];
-				Priv.Click(sd, "BT_start_Click");
-				Priv.Get<System.Timers.Timer>(sd, "scrollTimer").Enabled = false;
-				for (int tick = 0; tick < 120; tick++) {
-					Priv.Call(sd, "TI_scroll_Tick", null, EventArgs.Empty);
-				}
-				Application.DoEvents();
+				Tick(sd, 120);
 				int[] lit = LitPerRow(Priv.Get<PictureBox>(sd, "PB_anzeige"));
 				Assert.Greater(lit[7], 0, "lit LEDs appear");
 				Assert.Greater(lit[1], 3 * lit[7], "the T's bar is in the top row");
 			} finally {
-				Priv.Click(sd, "BT_start_Click");
-				sd.Dispose();
+				StopAndClose(sd);
+			}
+		}
+
+		[Test]
+		public void TextEndingInPictogramPlaysOnPastItsEnd()
+		{
+			SpeicherDialog sd = Play("12 <GRAFIK1>");
+			try {
+				int restarts = 0, last = 0;
+				for (int tick = 0; tick < 200; tick++) {
+					Tick(sd, 1);
+					int current = Priv.Get<int>(sd, "currentChar");
+					if (current < last)
+						restarts++;
+					last = current;
+				}
+				PictureBox display = Priv.Get<PictureBox>(sd, "PB_anzeige");
+				int[] before = LitPerRow(display);
+				Tick(sd, 25);
+				Assert.Greater(restarts, 1, "the text starts again");
+				Assert.AreNotEqual(before, LitPerRow(display), "the panel keeps changing");
+			} finally {
+				StopAndClose(sd);
+			}
+		}
+
+		[Test]
+		public void StartAgainReleasesThePreviousDisplay()
+		{
+			SpeicherDialog sd = Play("T");
+			try {
+				System.Drawing.Graphics previous = null;
+				for (int start = 0; start < 4; start++) {
+					Tick(sd, 1);
+					// Mono's finalizer disposes a dropped Graphics; while its HDC is still out that
+					// throws ObjectBusy and ends the program.
+					if (previous != null)
+						previous.Dispose();
+					previous = Priv.Get<System.Drawing.Graphics>(sd, "anzeigeGraphic");
+					Priv.Click(sd, "BT_start_Click");
+					StartSimulation(sd);
+				}
+			} finally {
+				StopAndClose(sd);
 			}
 		}
 
