@@ -2040,6 +2040,8 @@ namespace JalmeRia {
 			splitContainer1.Enabled = false;
 			menuStrip1.Enabled = false;
 			TSProgress.Value = 0;
+			TSProgress.Visible = false;
+			SL_status.Visible = true;
 			splitContainer1.Enabled = true;
 			menuStrip1.Enabled = true;
 		}
@@ -2066,7 +2068,7 @@ namespace JalmeRia {
 				} catch (System.TimeoutException) {
 					scrolhalt = true;
 				}
-				if (lastResponse.ToCharArray()[0] == '#') {
+				if (lastResponse.StartsWith("#")) {
 					scrolhalt = true;
 				} else {
 					maxspeicher++;

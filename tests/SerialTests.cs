@@ -84,6 +84,9 @@ namespace JalmeRia.Tests
 			events.Rows.Add(new object[] { true, "LAUF", "05", "07", "", "03", "Mrz", "", "", "", "" });
 			events.Rows.Add(new object[] { false, "ZWEI", "30", "12", "Mo-Fr", "", "", "", "", "", "" });
 			Send();
+			ToolStripStatusLabel status = Priv.Get<ToolStripStatusLabel>(sd, "SL_status");
+			Assert.IsTrue(status.Visible);
+			Assert.AreEqual("Daten wurden gesendet.", status.Text);
 
 			Priv.Set(sd, "changedFlag", false);
 			Priv.Click(sd, "neuToolStripMenuItem_Click");
@@ -147,9 +150,9 @@ namespace JalmeRia.Tests
 		}
 
 		[Test]
-		public void SendingToSignThatStopsAnsweringEnds()
+		public void SendingToSignThatStopsAnsweringEnds([Values("C", "L")] string mute)
 		{
-			StartStandIn("--stumm-ab C");
+			StartStandIn("--stumm-ab " + mute);
 			using (Dialogs answer = new Dialogs(DialogResult.Yes)) {
 				Priv.Click(sd, "BT_senden_Click");
 				Assert.AreEqual(new[] { "Daten senden?", "Fehler 40" }, answer.Seen.ToArray());
