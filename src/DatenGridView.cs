@@ -7,7 +7,7 @@ namespace JalmeRia
 {
 	/// <summary>
 	/// The grid of the memories and of the timers; under .NET a plain DataGridView. Under Mono it
-	/// makes up for three differences of Mono's DataGridView that stop the grids' jobs:
+	/// makes up for these differences of Mono's DataGridView that stop the grids' jobs:
 	/// - Bound to a table, it calls AddNew twice whenever its current cell reaches the new-row line,
 	///   also when a table is bound or cleared, and never cancels it; the empty rows break the
 	///   SpeicherName key and the timer checks, and a value typed into that line is lost. Here the
@@ -17,6 +17,9 @@ namespace JalmeRia
 	///   refuses is entered again.
 	/// - Its Delete key removes the selected rows without UserDeletingRow. Here each row is offered
 	///   to UserDeletingRow first.
+	/// - Entering a cell and leaving it unchanged can change its value: with EditOnEnter a checkbox
+	///   begins editing while the grid binds, with an empty value, and a combo box bound to a list
+	///   opens on the list's first entry. Here neither happens.
 	/// </summary>
 	public class DatenGridView : DataGridView
 	{
@@ -28,6 +31,22 @@ namespace JalmeRia
 			if (!mono || DataSource == null) {
 				base.OnUserAddedRow(e);
 			}
+		}
+
+		public override bool BeginEdit(bool selectAll)
+		{
+			// While binding, Mono takes the last bound row for the new-row line and would edit its
+			// cell with that line's empty value, which a later commit writes back.
+			if (mono && CurrentCell != null && CurrentCell.RowIndex == NewRowIndex && CurrentCell.OwningRow.DataBoundItem != null) {
+				return false;
+			}
+			bool begun = base.BeginEdit(selectAll);
+			ComboBox list = EditingControl as ComboBox;
+			if (mono && begun && list != null && list.DataSource != null) {
+				// Mono opens a combo box bound to a list on the list's first entry.
+				list.SelectedValue = CurrentCell.Value ?? DBNull.Value;
+			}
+			return begun;
 		}
 
 		protected override void OnCellLeave(DataGridViewCellEventArgs e)

@@ -113,6 +113,34 @@ namespace JalmeRia.Tests
 			Assert.AreEqual(0, events.Rows.Count);
 		}
 
+		/// <summary>
+		/// Opens the dialog as the Timer menu does; the handler works in it before OK.
+		/// </summary>
+		void OpenAndOk(Action<DataGridView> handler)
+		{
+			using (new Dialogs(DialogResult.OK, delegate(Form dialog) {
+				handler(Priv.Get<DataGridView>(dialog, "DG_events"));
+			})) {
+				Priv.Click(sd, "timerToolStripMenuItem_Click_1");
+			}
+		}
+
+		[Test]
+		public void OpeningAndLeavingCellsKeepsTimer()
+		{
+			Add("05", "07", "", "", "");
+			OpenAndOk(delegate(DataGridView grid) { });
+			Assert.AreEqual(true, events.Rows[0]["Aktiv"], "OK on the opened dialog keeps Aktiv");
+
+			OpenAndOk(delegate(DataGridView grid) {
+				grid.CurrentCell = grid.Rows[0].Cells[2];
+				grid.CurrentCell = grid.Rows[0].Cells[1];
+				grid.CurrentCell = grid.Rows[0].Cells[0];
+			});
+			Assert.AreEqual(new object[] { true, "LAUF" }, new[] { events.Rows[0]["Aktiv"], events.Rows[0]["SpeicherName"] },
+				"entering and leaving the SpeicherName cell keeps the memory");
+		}
+
 		[Test]
 		public void RenamedMemoryReachesItsTimers()
 		{
