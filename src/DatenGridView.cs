@@ -12,7 +12,8 @@ namespace JalmeRia
 	///   also when a table is bound or cleared, and never cancels it; the empty rows break the
 	///   SpeicherName key and the timer checks, and a value typed into that line is lost. Here the
 	///   new-row line stays unbound, and once a value is typed into it the row is added to the
-	///   bound table, where the user goes on.
+	///   bound table, where the user goes on. The grid does not follow the list's position onto the
+	///   last row when that line is entered, and leaving it with nothing typed ends its edit.
 	/// - It never raises RowValidating. Here it is raised when a row is left, and a row the handler
 	///   refuses is entered again.
 	/// - Its Delete key removes the selected rows without UserDeletingRow. Here each row is offered
@@ -25,6 +26,7 @@ namespace JalmeRia
 	{
 		private static readonly bool mono = Type.GetType("Mono.Runtime") != null;
 		private bool rowAdded;
+		private int movingTo = -1;
 
 		protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
 		{
@@ -49,6 +51,43 @@ namespace JalmeRia
 			return begun;
 		}
 
+		protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+		{
+			// Moving onto the new-row line, Mono sets the list's position to it, which the list
+			// clamps to its last row, and the grid would follow that position there.
+			if (mono && movingTo != -1 && movingTo == NewRowIndex && rowIndex != movingTo) {
+				return false;
+			}
+			if (CurrentCell != null && (columnIndex != CurrentCell.ColumnIndex || rowIndex != CurrentCell.RowIndex)) {
+				cancelUntypedNewRowEdit();
+			}
+			int outer = movingTo;
+			movingTo = rowIndex;
+			try {
+				return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+			} finally {
+				movingTo = outer;
+			}
+		}
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			cancelUntypedNewRowEdit();
+			base.OnMouseDown(e);
+		}
+
+		/// <summary>
+		/// Leaving a cell of the new-row line that nothing was typed into ends its edit: Mono's
+		/// commit into that unbound line would fail and keep the user there.
+		/// </summary>
+		private void cancelUntypedNewRowEdit()
+		{
+			if (mono && DataSource != null && IsCurrentCellInEditMode && CurrentCell.OwningRow.IsNewRow
+				&& CurrentCell.EditedFormattedValue.Equals(CurrentCell.FormattedValue)) {
+				CancelEdit();
+			}
+		}
+
 		protected override void OnCellLeave(DataGridViewCellEventArgs e)
 		{
 			// Under Mono, binding another table leaves a cell of a row that has been rebuilt.
@@ -60,7 +99,7 @@ namespace JalmeRia
 		protected override void OnRowLeave(DataGridViewCellEventArgs e)
 		{
 			base.OnRowLeave(e);
-			if (mono && e.ColumnIndex >= 0 && e.RowIndex >= 0 && e.RowIndex < Rows.Count) {
+			if (mono && e.RowIndex != movingTo && e.ColumnIndex >= 0 && e.RowIndex >= 0 && e.RowIndex < Rows.Count) {
 				validateRow(e.ColumnIndex, e.RowIndex);
 			}
 		}
@@ -91,6 +130,7 @@ namespace JalmeRia
 				table.Rows.Add(row);
 			} catch (Exception ex) {
 				OnDataError(false, new DataGridViewDataErrorEventArgs(ex, column, e.RowIndex, DataGridViewDataErrorContexts.Commit));
+				e.Cancel = true;
 				return;
 			}
 			// Mono's own commit into the unbound line fails next; OnDataError drops that error.

@@ -95,20 +95,65 @@ namespace JalmeRia.Tests
 			Application.DoEvents();
 		}
 
+		static void Settle()
+		{
+			for (int i = 0; i < 10; i++)
+				Application.DoEvents();
+		}
+
 		[Test]
-		public void NameTypedIntoNewRowAddsMemoryAndRefusedNameKeepsRow()
+		public void NameTypedIntoNewRowLineAddsMemoryAndKeepsOthers()
 		{
 			DataGridView grid = Start.Grid(sd);
+			Start.AddMemory(sd, "WERBUNG", "w");
+			grid.CurrentCell = grid.Rows[0].Cells[0];
+			TypeName(grid, grid.NewRowIndex, "NEU");
 			DataTable speicher = sd.getDataset().Tables["Speicher"];
-			TypeName(grid, grid.NewRowIndex, "LAUF");
-			Assert.IsNotNull(speicher.Rows.Find("LAUF"));
-			Assert.AreEqual(2, speicher.Rows.Count);
+			Assert.AreEqual(3, speicher.Rows.Count);
+			Assert.AreEqual(new object[] { "STANDARD", "WERBUNG", "NEU" }, new[] { speicher.Rows[0][0], speicher.Rows[1][0], speicher.Rows[2][0] });
+		}
 
-			TypeName(grid, 1, "A-B");
+		[Test, Timeout(20000)]
+		public void RefusedNameKeepsItsRowAndSettlesWithinIt()
+		{
+			DataGridView grid = Start.Grid(sd);
+			Start.AddMemory(sd, "WERBUNG", "w");
+			TypeName(grid, 1, "SALE-1");
 			grid.CurrentCell = grid.Rows[0].Cells[0];
 			Application.DoEvents();
 			Assert.AreEqual(1, grid.CurrentCell.RowIndex, "a refused name keeps the user in its row");
+			grid.CurrentCell = grid.Rows[1].Cells[1];
+			Settle();
+			Assert.AreEqual(new[] { 1, 1 }, new[] { grid.CurrentCell.RowIndex, grid.CurrentCell.ColumnIndex }, "a move within the row stays");
+			grid.CurrentCell = grid.Rows[0].Cells[0];
+			Application.DoEvents();
+			Assert.AreEqual(1, grid.CurrentCell.RowIndex, "the name stays refused");
 			StringAssert.StartsWith("Der Speichername muss aus Buchstaben", grid.Rows[1].ErrorText);
+		}
+
+		[Test]
+		public void NewRowLineReportsDuplicateOnceAndEmptyNotAtAll()
+		{
+			DataGridView grid = Start.Grid(sd);
+			Start.AddMemory(sd, "WERBUNG", "w");
+			DataTable speicher = sd.getDataset().Tables["Speicher"];
+			using (Dialogs answer = new Dialogs(DialogResult.OK)) {
+				TypeName(grid, grid.NewRowIndex, "werbung");
+				Settle();
+				Assert.AreEqual(new[] { "Fehler 06" }, answer.Seen.ToArray(), "a duplicate name reports once");
+				grid.CancelEdit();
+				answer.Seen.Clear();
+				grid.BeginEdit(true);
+				// A click on another memory, as the mouse gives it.
+				System.Drawing.Rectangle other = grid.GetCellDisplayRectangle(0, 1, false);
+				MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, other.X + 5, other.Y + 5, 0);
+				Priv.Call(grid, "OnMouseDown", click);
+				Priv.Call(grid, "OnMouseUp", click);
+				Settle();
+				Assert.AreEqual(0, answer.Seen.Count, "leaving the empty new-row line shows nothing");
+				Assert.AreEqual(1, grid.CurrentCell.RowIndex);
+			}
+			Assert.AreEqual(2, speicher.Rows.Count);
 		}
 
 		[Test]
