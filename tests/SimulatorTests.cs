@@ -111,14 +111,14 @@ namespace JalmeRia.Tests
 		{
 			SpeicherDialog sd = Play("T");
 			try {
-				System.Drawing.Graphics previous = null;
+				Graphics previous = null;
 				for (int start = 0; start < 4; start++) {
 					Tick(sd, 1);
 					// Mono's finalizer disposes a dropped Graphics; while its HDC is still out that
 					// throws ObjectBusy and ends the program.
 					if (previous != null)
 						previous.Dispose();
-					previous = Priv.Get<System.Drawing.Graphics>(sd, "anzeigeGraphic");
+					previous = Priv.Get<Graphics>(sd, "anzeigeGraphic");
 					Priv.Click(sd, "BT_start_Click");
 					StartSimulation(sd);
 				}
