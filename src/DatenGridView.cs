@@ -13,7 +13,8 @@ namespace JalmeRia
 	///   SpeicherName key and the timer checks, and a value typed into that line is lost. Here the
 	///   new-row line stays unbound, and once a value is typed into it the row is added to the
 	///   bound table, where the user goes on. The grid does not follow the list's position onto the
-	///   last row when that line is entered, and leaving it with nothing typed ends its edit.
+	///   last row when that line is entered, and leaving it or ending its edit with nothing typed
+	///   commits nothing.
 	/// - It never raises RowValidating. Here it is raised when a row is left, and a row the handler
 	///   refuses is entered again.
 	/// - Its Delete key removes the selected rows without UserDeletingRow. Here each row is offered
@@ -74,6 +75,15 @@ namespace JalmeRia
 		{
 			cancelUntypedNewRowEdit();
 			base.OnMouseDown(e);
+		}
+
+		/// <summary>
+		/// Ending the edit of a new-row cell that nothing was typed into commits nothing, as under .NET.
+		/// </summary>
+		public new bool EndEdit()
+		{
+			cancelUntypedNewRowEdit();
+			return base.EndEdit();
 		}
 
 		/// <summary>

@@ -152,6 +152,12 @@ namespace JalmeRia.Tests
 				Settle();
 				Assert.AreEqual(0, answer.Seen.Count, "leaving the empty new-row line shows nothing");
 				Assert.AreEqual(1, grid.CurrentCell.RowIndex);
+				grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells[0];
+				grid.BeginEdit(true);
+				Priv.Get<SaveFileDialog>(sd, "SFD_speicher").FileName = Path.Combine(Path.GetTempPath(), "jalmeria-test.xml");
+				Priv.Click(sd, "speichernToolStripMenuItem_Click");
+				Settle();
+				Assert.AreEqual(0, answer.Seen.Count, "saving with the empty new-row line in edit shows nothing");
 			}
 			Assert.AreEqual(2, speicher.Rows.Count);
 		}
