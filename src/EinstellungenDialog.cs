@@ -72,7 +72,7 @@ namespace JalmeRia
                 // anything else is shown with the error.
                 line = mySD.getSerialLine().ReadLine();
             }
-            catch (TimeoutException)
+            catch (Exception)
             {
                 mySD.nachricht("Zurücksetzen fehlgeschlagen\n\r", "Fehler 39");
                 BT_reset.Enabled = true;
@@ -142,7 +142,7 @@ namespace JalmeRia
 
             string line="";
             try{line = mySD.getSerialLine().ReadLine();}
-            catch (Exception){ }
+            catch (Exception){ mySD.getSerialLine().Close(); mySD.nachricht("Datum setzen fehlgeschlagen\n\r", "Fehler 39"); return; }
 
             // Skips past the separator that follows the version field (" - V") and lands at the
             // start of the next field.
@@ -150,15 +150,20 @@ namespace JalmeRia
             string inputString = DT_datum.Value.ToShortDateString();
             inputString = inputString + line.Substring(index + 8, 8);
             DateTime dateTime = new DateTime();
-            DateTime.TryParse(inputString, out dateTime);
+            if (!DateTime.TryParse(inputString, out dateTime))
+            {
+                mySD.getSerialLine().Close();
+                mySD.nachricht("Fehlerhafte Rückmeldung vom Lauflicht\n\r" + line, "Fehler 40");
+                return;
+            }
             // When the sign reads hour 0 and that moment falls in daylight saving, the previous
             // day is sent.
             if ((dateTime.Hour == 0)&&(dateTime.IsDaylightSavingTime())) 
             { 
                 dateTime = dateTime.AddDays(-1);
             }
-            string DatString = dateTime.ToShortDateString();
-            // Drops the century. With a dd.MM.yyyy short date, 23.03.2007 becomes "%23.03.07".
+            string DatString = dateTime.ToString("dd.MM.yyyy");
+            // Drops the century: 23.03.2007 becomes "%23.03.07".
             string cmd = ('%' + DatString.Substring(0, 6) + DatString.Substring(8, 2));
             mySD.sendComand(cmd);
             mySD.getSerialLine().Close();
@@ -200,11 +205,11 @@ namespace JalmeRia
             //raw date read
             char[] chars = { '\r' };
             try { mySD.getSerialLine().Write(chars, 0, chars.Length); }
-            catch (Exception) { return; }
+            catch (Exception) { mySD.getSerialLine().Close(); return; }
 
             string line = "";
             try { line = mySD.getSerialLine().ReadLine(); }
-            catch (Exception) { return; }
+            catch (Exception) { mySD.getSerialLine().Close(); return; }
 
             int ind0 = line.IndexOf(" - ", 1);
             TB_status_Typ.Text = line.Substring(0, ind0); 

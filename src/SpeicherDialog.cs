@@ -185,7 +185,7 @@ namespace JalmeRia {
 		/// Interval saved before a vertical effect and restored after it.
 		/// </summary>
 		private double currentTimerSpeed = slowSpeed;
-		private bool TI_scroll_Tick_lock;
+		private int TI_scroll_Tick_lock;
 		private bool waitdelay;
 		private string MSG_BT_search_mt4000_device;
 		private int errrec;
@@ -465,6 +465,9 @@ namespace JalmeRia {
 					DS_jalmeRia.WriteXml(currentFile);
 					this.currentFile.Close();
 				} catch (Exception ex) {
+					if (this.currentFile != null) {
+						this.currentFile.Close();
+					}
 					nachricht("Fehler beim Abspeichern.\n\r" + ex.Message, "Fehler 03");
 					return false;
 				}
@@ -490,6 +493,7 @@ namespace JalmeRia {
 						DS_jalmeRia.WriteXml(currentFile);
 						this.currentFile.Close();
 					} catch (Exception e) {
+						this.currentFile.Close();
 						nachricht("Fehler beim Speichern.\n\r" + e.Message, "Fehler 04");
 						return false;
 					}
@@ -629,8 +633,8 @@ namespace JalmeRia {
 		}
 
 		/// <summary>
-		/// A read error is reported, but the grid is still rebound and the title and save name set
-		/// to this file, so a later Save overwrites it. The stream is closed here.
+		/// A read error is reported and the grid is still rebound, but the save name is cleared, so
+		/// a later Save asks for a file instead of overwriting this one. The stream is closed here.
 		/// </summary>
 		private void readFile(Stream myFile, String filename) {
 			try {
@@ -638,6 +642,7 @@ namespace JalmeRia {
 				DS_jalmeRia.ReadXml(myFile, XmlReadMode.Auto);
 			} catch (Exception ex) {
 				nachricht("Fehler beim Lesen der Datei.\n\r" + ex.Message, "Fehler 05");
+				filename = "";
 			}
 
 			DS_jalmeRia.Locale = CultureInfo.CurrentUICulture;
@@ -720,7 +725,7 @@ namespace JalmeRia {
 		/// Opens the editor only for column 1 of a named row; a null text is set to "" first.
 		/// </summary>
 		private void DG_speicher_CellDoubleClick(System.Object sender, System.Windows.Forms.DataGridViewCellEventArgs e) {
-			if (DG_speicher.CurrentRow.IsNewRow) {
+			if (e.RowIndex < 0 || DG_speicher.CurrentRow.IsNewRow) {
 				return;
 			}
 			if (DG_speicher.Rows[e.RowIndex].Cells["SpeicherName"].FormattedValue.ToString().Equals(String.Empty)) {
@@ -795,7 +800,7 @@ namespace JalmeRia {
 
 		/// <summary>
 		/// Accepts only COM1..COM255, and each valid change is written to the registry at once.
-		/// Only COMPortName changes; SP_lauflicht.PortName is not touched.
+		/// Only COMPortName changes; connect opens that port.
 		/// </summary>
 		private void COM_change_item() {
 			if (CB_COM_Select.SelectedItem != null && CB_COM_Select.SelectedItem.ToString().StartsWith("COM") && CB_COM_Select.SelectedItem.ToString().Length > 3) {
@@ -971,10 +976,9 @@ namespace JalmeRia {
 		/// or an effect ended this tick.
 		/// </summary>
 		private void TI_scroll_Tick(object sender, System.EventArgs e) {
-			if (TI_scroll_Tick_lock) {
+			if (Interlocked.Exchange(ref TI_scroll_Tick_lock, 1) == 1) {
 				return;
 			}
-			TI_scroll_Tick_lock = true;
 
 
 			// First tick after Start: DCs are created from the PictureBox, the star frames are
@@ -1230,7 +1234,7 @@ namespace JalmeRia {
 
 				}
 			}
-			TI_scroll_Tick_lock = false;
+			TI_scroll_Tick_lock = 0;
 		}
 
 		/// <summary>
@@ -1355,10 +1359,9 @@ namespace JalmeRia {
 						break;
 					case Control.TEXTSTEUERSCHRIFT_DATUM: {
 							DateTime dt = DateTime.Now;
-							dateString = dt.ToShortDateString();
+							dateString = dt.ToString("dd.MM.yyyy");
 							// Keeps the first 6 characters plus the two at index 8, so dd.MM.yyyy
-							// becomes dd.MM.yy. A short date under 10 characters makes Substring
-							// throw.
+							// becomes dd.MM.yy.
 							dateString = dateString.Substring(0, 6) + dateString.Substring(8, 2);
 							currentDateChar = 0;
 							showDate = true;
@@ -1456,7 +1459,7 @@ namespace JalmeRia {
 									} else {
 										i++;
 									}
-									if (i > maxLength)
+									if (i >= maxLength)
 										centered = false;
 								}
 							}
@@ -1772,13 +1775,13 @@ namespace JalmeRia {
 									grafikLength = grafikLength + substr.Length;
 									if (zahl >= 256) {
 										notHandled = true;
-										int indexBis = grafikLength + rightLspitzIndex + 1;
+										int indexBis = grafikLength + 1;
 										if (indexBis > restString.Length) {
 											retString += restString.Substring(0, restString.Length);
 										} else {
-											retString += restString.Substring(0, grafikLength + rightLspitzIndex + 1);
+											retString += restString.Substring(0, grafikLength + 1);
 										}
-										restString = restString.Substring(grafikLength + rightLspitzIndex + 1);
+										restString = restString.Substring(grafikLength + 1);
 									}
 								} catch (FormatException) {
 									notHandled = true;
@@ -1937,13 +1940,13 @@ namespace JalmeRia {
 									grafikLength = grafikLength + substr.Length;
 									if (zahl >= 256) {
 										notHandled = true;
-										int indexBis = grafikLength + rightLspitzIndex + 1;
+										int indexBis = grafikLength + 1;
 										if (indexBis > restString.Length) {
 											retString += restString.Substring(0, restString.Length);
 										} else {
-											retString += restString.Substring(0, grafikLength + rightLspitzIndex + 1);
+											retString += restString.Substring(0, grafikLength + 1);
 										}
-										restString = restString.Substring(grafikLength + rightLspitzIndex + 1);
+										restString = restString.Substring(grafikLength + 1);
 									}
 								} catch (FormatException) {
 									notHandled = true;
@@ -2654,8 +2657,8 @@ namespace JalmeRia {
 		}
 
 		/// <summary>
-		/// Opens SP_lauflicht and checks the device identity. Port settings come from
-		/// findMT4000Device; COM_change_item only stores the combo selection in COMPortName. Open
+		/// Opens SP_lauflicht on COMPortName, the combo selection, and checks the device identity.
+		/// The other port settings come from findMT4000Device. Open
 		/// is retried while it throws UnauthorizedAccessException, every 10 ms up to 2000 times
 		/// (about 20 s). Any other exception ends the attempt at once. Returns the static connected
 		/// flag, which is set only on an identity reply and not reset here.
@@ -2666,6 +2669,9 @@ namespace JalmeRia {
 				SP_lauflicht.Close();
 			}
 			COM_change_item();
+			if (COMPortName != "") {
+				SP_lauflicht.PortName = COMPortName;
+			}
 			if (SP_lauflicht.IsOpen == false) {
 				int trysend = 1;
 				int errcount = 0;

@@ -195,7 +195,7 @@ namespace JalmeRia
 		{
 			DG_events.EndEdit();
 			// fehler is set by the first faulty row and never reset inside the loop. It is the
-			// method's overall result.
+			// method's overall result; each row is then judged by its own ErrorText.
 			bool fehler = false;
 			// RowCount-1 leaves out the last row, the grid's new-row placeholder.
 			for (int i = 0; i < DG_events.RowCount-1; i++) {
@@ -300,7 +300,7 @@ namespace JalmeRia
 				fehlermeldung[5] + 
 				fehlermeldung[7] : "";
 				
-				if(!fehler) {
+				if(DG_events.Rows[i].ErrorText.Equals("")) {
 					int min; int std;
 					int.TryParse(DG_events.Rows[i].Cells[2].FormattedValue.ToString(), out min);
 					int.TryParse(DG_events.Rows[i].Cells[3].FormattedValue.ToString(), out std);
@@ -335,6 +335,8 @@ namespace JalmeRia
 					 */
 					
 					int monatsTag = monatsTagDataGridViewTextBoxColumn.Items.IndexOf(DG_events.Rows[i].Cells[5].Value);
+					// An empty day stays empty: today's day below only feeds timesort.
+					object leererTag = monatsTag < 1 ? DG_events.Rows[i].Cells[5].Value : null;
 					// The combo items start with an empty entry, so the item index equals the day
 					// number ("07" is index 7). Empty gives 0 and an unknown value gives -1; both
 					// are replaced by today's day.
@@ -377,6 +379,8 @@ namespace JalmeRia
 							monat = DateTime.Now.Month;
 							DG_events.Rows[i].Cells[6].Value = "";
 						}
+						if(monat < 0)
+							monat = monatDataGridViewTextBoxColumn.Items.IndexOf(DG_events.Rows[i].Cells[6].Value);
 					}
 					
 					// Clamps the day to the month length and writes the clamped value back, e.g.
@@ -431,6 +435,8 @@ namespace JalmeRia
 							}
 							break;
 					}
+					if(leererTag != null)
+						DG_events.Rows[i].Cells[5].Value = leererTag;
 
 					// If the constructor rejects the date, e.g. a month index of 0, the row keeps
 					// its previous timesort.
@@ -577,9 +583,11 @@ namespace JalmeRia
 									if (MTdummy > 0 && Mdummy > 0) {
 										int Jdummy = getIntFromObj(itemarray[7].ToString());
 										// getIntFromObj gives 0 for an empty or unparsable year,
-										// which here means the current year.
+										// which here means the current year; 25 means 2025.
 										if (Jdummy == 0) {
 											Jdummy = DateTime.Now.Year;
+										} else if (Jdummy < 100) {
+											Jdummy += 2000;
 										}
 										int minuten = getIntFromObj(itemarray[2].ToString());
 										int stunden = getIntFromObj(itemarray[3].ToString());
@@ -605,8 +613,8 @@ namespace JalmeRia
 					} while (--repeatCounter > 0);
 	
 				} catch (Exception exec) {
-					// Any exception ends all remaining copies. Rows already added stay.
-					exec.ToString();
+					// Any exception ends all remaining copies and is shown. Rows already added stay.
+					mySD.nachricht("Kopieren der Timer abgebrochen.\n\r" + exec.Message, "Fehler");
 				} finally {
 					DG_events.InvalidateRow(DG_events.Rows.IndexOf(DG_events.CurrentRow));
 				}

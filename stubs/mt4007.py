@@ -6,10 +6,10 @@ timers while it runs and answers the commands the program sends. Commands come a
 a bare CR asks for the status line. Every reply is one line ending in "\\n", or raw bytes where the
 protocol says so.
 
-    python3 stubs/mt4007.py [PORT] [--stumm-ab BUCHSTABE]
+    python3 stubs/mt4007.py [PORT] [--stumm-ab BUCHSTABE] [--stumm-nach-status N]
 
 --stumm-ab makes it stop answering from the first command that starts with that letter on, as a
-sign that hangs mid-transfer would.
+sign that hangs mid-transfer would; --stumm-nach-status from the status request after the N-th.
 """
 import argparse
 import datetime
@@ -24,9 +24,10 @@ ESC, CR = 0x1B, 0x0D
 
 
 class Sign:
-    def __init__(self, fd, mute_from):
+    def __init__(self, fd, mute_from, status_left=None):
         self.fd = fd
         self.mute_from = mute_from
+        self.status_left = status_left
         self.muted = False
         self.buffer = b''
         self.memories = {}
@@ -66,6 +67,9 @@ class Sign:
         self.send(text.encode('latin-1') + b'\n')
 
     def status(self):
+        if self.status_left is not None:
+            self.muted = self.muted or self.status_left == 0
+            self.status_left -= 1
         now = self.clock()
         flag = '(S)' if self.dst_seconds(time.mktime(now.timetuple())) else '(W)'
         self.line('MT4007 - V1.0 - %s %s' % (now.strftime('%d.%m.%y %H:%M:%S'), flag))
@@ -134,6 +138,7 @@ def main():
     parser = argparse.ArgumentParser(description='MT4007 stand-in on a pseudo-terminal')
     parser.add_argument('port', nargs='?', default='/dev/ttyUSB0')
     parser.add_argument('--stumm-ab', default='')
+    parser.add_argument('--stumm-nach-status', type=int)
     args = parser.parse_args()
     master, slave = pty.openpty()
     tty.setraw(slave)
@@ -149,7 +154,7 @@ def main():
     signal.signal(signal.SIGINT, stop)
     print('MT4007 an ' + args.port, flush=True)
     try:
-        Sign(master, args.stumm_ab).run()
+        Sign(master, args.stumm_ab, args.stumm_nach_status).run()
     finally:
         stop()
 

@@ -167,11 +167,14 @@ namespace JalmeRia.Tests
 		{
 			Start.AddMemory(sd, "LAUF", "Hallo ");
 			DataGridView grid = Start.Grid(sd);
-			using (new Dialogs(DialogResult.OK, delegate(Form editor) {
+			using (Dialogs answer = new Dialogs(DialogResult.OK, delegate(Form editor) {
 				FlowLayoutPanel pictograms = Priv.Get<FlowLayoutPanel>(editor, "FP_grafik");
 				Assert.AreEqual(10, pictograms.Controls.Count);
 				((Button)pictograms.Controls[3]).PerformClick();
 			})) {
+				// A double-click on a column header comes with row index -1 and opens nothing.
+				Priv.Call(sd, "DG_speicher_CellDoubleClick", grid, new DataGridViewCellEventArgs(1, -1));
+				Assert.AreEqual(0, answer.Seen.Count);
 				Priv.Call(sd, "DG_speicher_CellDoubleClick", grid, new DataGridViewCellEventArgs(1, 1));
 			}
 			Assert.AreEqual("Hallo <GRAFIK3>", sd.getDataset().Tables["Speicher"].Rows.Find("LAUF")["SpeicherText"]);

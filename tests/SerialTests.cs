@@ -69,10 +69,15 @@ namespace JalmeRia.Tests
 		}
 
 		[Test]
-		public void FindsStandIn()
+		public void FindsStandInAndOpensSelectedPort()
 		{
 			Assert.IsTrue((bool)Priv.Call(sd, "findMT4000Device"));
 			Assert.AreEqual(Port, sd.getSerialLine().PortName);
+
+			ComboBox ports = Priv.Get<ComboBox>(sd, "CB_COM_Select");
+			ports.SelectedIndex = ports.Items.Add("COM3");
+			Assert.IsFalse(sd.connect(true));
+			Assert.AreEqual("COM3", sd.getSerialLine().PortName);
 		}
 
 		[Test]
@@ -133,10 +138,11 @@ namespace JalmeRia.Tests
 			Priv.Get<DateTimePicker>(settings, "DT_datum").Value = new DateTime(2027, 1, 15);
 			Priv.Get<MaskedTextBox>(settings, "MT_uhrzeit").Text = "07:05";
 			Priv.Click(settings, "BT_zeitSetzen_Click");
+			Priv.Click(settings, "BT_DatumSetzen_Click");
 			settings.refresh_state(true);
 			Assert.AreEqual("MT4007", Priv.Get<TextBox>(settings, "TB_status_Typ").Text);
 			Assert.AreEqual("V1.0", Priv.Get<TextBox>(settings, "TB_status_Version").Text);
-			StringAssert.Contains(" 07:05:", Priv.Get<TextBox>(settings, "TB_status_DateTime").Text);
+			StringAssert.StartsWith("15.01.27 07:05:", Priv.Get<TextBox>(settings, "TB_status_DateTime").Text);
 
 			Start.AddMemory(sd, "LAUF", "Hallo");
 			Send();
@@ -147,6 +153,17 @@ namespace JalmeRia.Tests
 			sd.sendComand("L");
 			Assert.AreEqual("#", sd.getSerialLine().ReadLine(), "the sign holds no memory");
 			sd.getSerialLine().Close();
+		}
+
+		[Test]
+		public void SettingDateOnSignThatStopsAnsweringEnds()
+		{
+			StartStandIn("--stumm-nach-status 1");
+			using (Dialogs answer = new Dialogs(DialogResult.OK)) {
+				Priv.Click(Priv.Get<EinstellungenDialog>(sd, "myED"), "BT_DatumSetzen_Click");
+				Assert.AreEqual(new[] { "Fehler 39" }, answer.Seen.ToArray());
+			}
+			Assert.IsFalse(sd.getSerialLine().IsOpen);
 		}
 
 		[Test]
