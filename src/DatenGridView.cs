@@ -15,13 +15,13 @@ namespace JalmeRia
 	///   bound table, where the user goes on. The grid does not follow the list's position onto the
 	///   last row when that line is entered, and leaving it or ending its edit with nothing typed
 	///   commits nothing.
-	/// - It never raises RowValidating. Here it is raised when a row is left, and a row the handler
-	///   refuses is entered again.
+	/// - It never raises RowValidating. Here it is raised when a row is left, but not while it is
+	///   removed, and a row the handler refuses is entered again.
 	/// - Its Delete key removes the selected rows without UserDeletingRow. Here each row is offered
 	///   to UserDeletingRow first.
 	/// - Entering a cell and leaving it unchanged can change its value: with EditOnEnter a checkbox
-	///   begins editing while the grid binds, with an empty value, and a combo box bound to a list
-	///   opens on the list's first entry. Here neither happens.
+	///   begins editing while the grid binds or removes a row, with an empty value, and a combo box
+	///   bound to a list opens on the list's first entry. Here neither happens.
 	/// </summary>
 	public class DatenGridView : DataGridView
 	{
@@ -39,8 +39,9 @@ namespace JalmeRia
 		public override bool BeginEdit(bool selectAll)
 		{
 			// While binding, Mono takes the last bound row for the new-row line and would edit its
-			// cell with that line's empty value, which a later commit writes back.
-			if (mono && CurrentCell != null && CurrentCell.RowIndex == NewRowIndex && CurrentCell.OwningRow.DataBoundItem != null) {
+			// cell with that line's empty value, which a later commit writes back; so it does with
+			// the row below one that is being removed.
+			if (mono && CurrentCell != null && (CurrentCell.RowIndex == NewRowIndex && CurrentCell.OwningRow.DataBoundItem != null || removingRow())) {
 				return false;
 			}
 			bool begun = base.BeginEdit(selectAll);
@@ -109,9 +110,19 @@ namespace JalmeRia
 		protected override void OnRowLeave(DataGridViewCellEventArgs e)
 		{
 			base.OnRowLeave(e);
-			if (mono && e.RowIndex != movingTo && e.ColumnIndex >= 0 && e.RowIndex >= 0 && e.RowIndex < Rows.Count) {
+			// A row that is being removed is left, and is not validated.
+			if (mono && e.RowIndex != movingTo && e.ColumnIndex >= 0 && e.RowIndex >= 0 && e.RowIndex < Rows.Count && !removingRow()) {
 				validateRow(e.ColumnIndex, e.RowIndex);
 			}
+		}
+
+		/// <summary>
+		/// While Mono removes a row that the list has dropped, the grid holds one row more than the
+		/// list, and the rows from that one on show the next items.
+		/// </summary>
+		private bool removingRow()
+		{
+			return DataSource != null && Rows.Count - (NewRowIndex >= 0 ? 1 : 0) > BindingContext[DataSource, DataMember].Count;
 		}
 
 		private void validateRow(int column, int row)

@@ -102,6 +102,7 @@ namespace JalmeRia.Tests
 			Add("00", "08", "", "", "");
 			Add("00", "09", "", "", "");
 			Add("00", "10", "", "", "");
+			Add("00", "11", "", "", "");
 			DataGridView grid = Grid();
 			grid.ClearSelection();
 			for (int i = 0; i < 3; i++)
@@ -110,7 +111,10 @@ namespace JalmeRia.Tests
 				Priv.Call(grid, "ProcessDataGridViewKey", new KeyEventArgs(Keys.Delete));
 				Assert.AreEqual(new[] { "Bestätigung" }, answer.Seen.ToArray());
 			}
-			Assert.AreEqual(0, events.Rows.Count);
+			Application.DoEvents();
+			grid.CurrentCell = grid.Rows[0].Cells[2];
+			Assert.AreEqual(new object[] { 1, "11", true }, new[] { events.Rows.Count, events.Rows[0]["Stunde"], events.Rows[0]["Aktiv"] });
+			Assert.AreEqual("", grid.Rows[0].ErrorText, "the row left is not faulty");
 		}
 
 		/// <summary>
