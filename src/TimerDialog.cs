@@ -25,7 +25,7 @@ namespace JalmeRia
 		/// </summary>
 		public const String TIMESORT_FORMATSTRING = "0000000000000000000000";
 		
-		#region Felder fr Variablen
+		#region Felder für Variablen
 		
 		private SpeicherDialog mySD;
 		
@@ -317,7 +317,7 @@ namespace JalmeRia
 						jahr = DateTime.Now.Year;
 					}
 					
-					// Prfung, ob Monat < 1 || Monat > 12 --> falls ja:
+					// Prüfung, ob Monat < 1 || Monat > 12 --> falls ja:
 					
 					/*
 					 itemArray:
