@@ -918,7 +918,7 @@ namespace JalmeRia {
 				int bv = 1;
 				if (breit) {
 					int xAus = (row * 2 * sx) + row_hpos;
-					for (col = 0; col < 8; col++) {
+					for (col = 0; col < numCharRows; col++) {
 						int yAus = (7 - col) * sy;
 						if ((ch[row] & (bv <<= 1)) > 0) {
 							BitBlt(hdc, xAus, yAus, ledwidth, ledheight, ledHdc, 0, 0, SRCCOPY);
@@ -927,7 +927,7 @@ namespace JalmeRia {
 					}
 				} else {
 					x = (row * sx) + row_hpos;
-					for (col = 0; col < 8; col++) {
+					for (col = 0; col < numCharRows; col++) {
 						int yAus = (7 - col) * sy;
 						if ((ch[row] & (bv <<= 1)) > 0) {
 							BitBlt(hdc, x, yAus, ledwidth, ledheight, ledHdc, 0, 0, SRCCOPY);
@@ -945,7 +945,7 @@ namespace JalmeRia {
 		private void initStern(IntPtr hdc, byte[] star, bool leftaligned) {
 			int sx = 7, sy = 7;
 			int sternwidth = star.GetLength(0);
-			int sternheight = 8;
+			int sternheight = numCharRows;
 			int row_hpos;
 			int x;
 			int row, col;
@@ -1049,7 +1049,7 @@ namespace JalmeRia {
 				}
 
 				blinkCount++;
-				if (blinkCount > 20) {
+				if (blinkCount > blinkLenght) {
 					blinkCount = 0;
 					stop = false;
 					colcount = fastSpeed;
@@ -1103,7 +1103,7 @@ namespace JalmeRia {
 				if (vertikal) {
 					// Text vertikal einscrollen ==
 					rowcount++;
-					if (rowcount > 8) {
+					if (rowcount > numCharRows) {
 						vertikal = false;
 						colcount = fastSpeed;
 						scrollTimer.Interval = currentTimerSpeed;
@@ -1120,7 +1120,7 @@ namespace JalmeRia {
 
 					// Shoot-in fills one 42 px character cell per tick from the left, 16 ticks in
 					// all.
-					int hpos = shot_count * 6 * 7;
+					int hpos = shot_count * numCharCols * 7;
 					BitBlt(anzeigeHdc, hpos, 0, 42, draw_height, memHdc, hpos + 7, 0, SRCCOPY);
 					shot_count++;
 					if (shot_count >= anzeigeLength) {
@@ -1148,7 +1148,7 @@ namespace JalmeRia {
 					// blanks first; überblenden lays the new text over the old.
 					for (int hpos = 0; hpos < anzeigeLength; hpos++) {
 
-						int hPos2 = (hpos * 6 + random_spalten_offset[(ii + hpos) % RANDOM_SPALTEN]) * 7;
+						int hPos2 = (hpos * numCharCols + random_spalten_offset[(ii + hpos) % RANDOM_SPALTEN]) * 7;
 						int vPos2 = random_zeilen_offset[(jj + hpos) % RANDOM_ZEILEN] * 7;
 
 						BitBlt(anzeigeHdc, hPos2, vPos2, 7, 7, memHdc, hPos2, vPos2, SRCCOPY);
@@ -1176,10 +1176,10 @@ namespace JalmeRia {
 					// Stern einschiessen ==
 					if ((sterncount == 0) && (sternloop == 0)) {
 						centered = true;
-						// Text is centered in the cells left between two stars. 2 * width / 6
-						// evaluates as (2 * width) / 6, so a 6-column star leaves 16 - 2 = 14
-						// cells.
-						drawCentered(centered, anzeigeLength - 2 * Stern.sterne[0][0].GetLength(0) / 6);
+						// Text is centered in the cells left between two stars.
+						// 2 * width / numCharCols evaluates as (2 * width) / numCharCols, so a
+						// 6-column star leaves 16 - 2 = 14 cells.
+						drawCentered(centered, anzeigeLength - 2 * Stern.sterne[0][0].GetLength(0) / numCharCols);
 					}
 					BitBlt(anzeigeHdc, Stern.sterne[0][sterncount].GetLength(0) * 7, 0, draw_width - 2 * Stern.sterne[0][sterncount].GetLength(0) * 7, draw_height, memHdc, Stern.sterne[0][sterncount].GetLength(0) * 7, 0, SRCCOPY);
 					BitBlt(anzeigeHdc, 0, 0, Stern.sterne[0][sterncount].GetLength(0) * 7, draw_height, sternLeftHdc[sterncount], 0, 0, SRCCOPY);
@@ -1450,7 +1450,7 @@ namespace JalmeRia {
 							|| currentGraphicLength * 2 + i <= maxLength && breit) {
 							// Grafik einbinden ==
 							while (currentGraphicChar < currentGraphicLength && currentGraphicChar < currentGraphicMAXLength) {
-								drawChar(memHdc, Grafik.grafiken[currentGraphic - 1][currentGraphicChar], i * 6 * 7);
+								drawChar(memHdc, Grafik.grafiken[currentGraphic - 1][currentGraphicChar], i * numCharCols * 7);
 
 								currentGraphicChar++;
 								if (currentGraphicChar <= currentGraphicLength && currentGraphicChar <= currentGraphicMAXLength) {
@@ -1471,7 +1471,7 @@ namespace JalmeRia {
 						showGraph = false;
 					}
 				} else if (nextch >= ' ') {
-					drawChar(memHdc, FontsTable.zeichenSpalten(nextch, isoFont), i * 6 * 7);
+					drawChar(memHdc, FontsTable.zeichenSpalten(nextch, isoFont), i * numCharCols * 7);
 					if (breit) {
 						i = i + 2;
 					} else {
@@ -1484,7 +1484,7 @@ namespace JalmeRia {
 			}
 			if (centering) {
 				h = anzeigeLength - i;
-				h = h * 6 * 7;
+				h = h * numCharCols * 7;
 				h = h / 2;
 
 				BitBlt(saveHdc, 0, 0, 672, draw_height, memHdc, 0, 0, SRCCOPY);
@@ -1503,9 +1503,9 @@ namespace JalmeRia {
 		private void moveOneChar(char nextCh) {
 			if (!skipMove) {
 				if (!breit && !switchSmall || switchWide) {
-					BitBlt(memHdc, 0, 0, 833 - 2 * 6 * 7, draw_height, memHdc, 6 * 7, 0, SRCCOPY);
+					BitBlt(memHdc, 0, 0, 833 - 2 * numCharCols * 7, draw_height, memHdc, numCharCols * 7, 0, SRCCOPY);
 				} else {
-					BitBlt(memHdc, 0, 0, 833, draw_height, memHdc, 2 * 6 * 7, 0, SRCCOPY);
+					BitBlt(memHdc, 0, 0, 833, draw_height, memHdc, 2 * numCharCols * 7, 0, SRCCOPY);
 				}
 				switchSmall = false;
 				switchWide = false;
