@@ -765,12 +765,10 @@ namespace JalmeRia {
 		#endregion
 
 		protected Object[] SearchForAvialableCOMPorts() {
-			Object[] newCOMList;
 			try {
 				List<Object> comlist = new System.Collections.Generic.List<Object>(0);
 				comlist.AddRange(SerialPort.GetPortNames());
-				newCOMList = comlist.ToArray();
-				return newCOMList;
+				return comlist.ToArray();
 			} catch (System.Exception) {
 			}
 			return new Object[0];
@@ -811,7 +809,7 @@ namespace JalmeRia {
 					i = 0;
 				}
 				if (i >= 1 && i <= 255) {
-					COMPortName = (String)CB_COM_Select.SelectedItem.ToString();
+					COMPortName = CB_COM_Select.SelectedItem.ToString();
 					writeRegistry();
 				}
 			}
@@ -1277,7 +1275,7 @@ namespace JalmeRia {
 						// like the PAUSE parameter. A number outside Grafik.grafiken, or a graphic of
 						// more than currentGraphicMAXLength glyphs, leaves the tag unhandled, and
 						// reading goes on.
-						currentGraphic = (int)nextChar();
+						currentGraphic = nextChar();
 						if (currentGraphic > 0 && currentGraphic <= Grafik.grafiken.GetLength(0)) {
 							currentGraphicLength = Grafik.grafiken[currentGraphic - 1].GetLength(0);
 							if (currentGraphicLength > 0 && currentGraphicLength <= currentGraphicMAXLength) {
@@ -2135,7 +2133,7 @@ namespace JalmeRia {
 				isoBytes.CopyTo(ausgabe, 0);
 				// The text is followed by two zero bytes: one at the end of ausgabe and one from
 				// nullb.
-				ausgabe[isoBytes.Length] = Convert.ToByte(0);
+				ausgabe[isoBytes.Length] = 0;
 				try {
 					SP_lauflicht.Write(ausgabe, 0, ausgabe.Length);
 					SP_lauflicht.Write(nullb, 0, 1);        //Ende der Datei
@@ -2305,7 +2303,7 @@ namespace JalmeRia {
 						if (bi < bch.Length) {
 							eve[8 + bi] = Convert.ToByte(bch[bi]);
 						} else {
-							eve[8 + bi] = Convert.ToByte(0);
+							eve[8 + bi] = 0;
 						}
 					}
 					sendComand("A");    // Add Event
@@ -2533,10 +2531,10 @@ namespace JalmeRia {
 									//nix
 									break;
 								case 0:
-									buffer = Convert.ToInt32(eve[i]);
+									buffer = eve[i];
 									break;
 								case 1:
-									buffer = buffer + Convert.ToInt32(eve[i]) * 256;
+									buffer = buffer + eve[i] * 256;
 									// Bytes 0 and 1 form a little-endian number. 0xFFFF marks the
 									// last record, which is still stored.
 									if (buffer == 0xFFFF) {
@@ -2642,10 +2640,9 @@ namespace JalmeRia {
 		public Boolean sendComand(String cmd) {
 			char[] arCMD = new char[cmd.Length + 2];
 
-			char[] sCMD2 = cmd.ToCharArray();
 			arCMD[0] = (char)27;
 			for (int i = 0; i < cmd.Length; i++) {
-				arCMD[i + 1] = Convert.ToChar(sCMD2[i]);
+				arCMD[i + 1] = cmd[i];
 			}
 			arCMD[cmd.Length + 1] = '\r';
 			try {
@@ -2710,7 +2707,7 @@ namespace JalmeRia {
 					SP_lauflicht.DiscardOutBuffer();
 
 					try {
-						ausgabe = new Byte[1] { System.Convert.ToByte(Convert.ToChar(13)) };
+						ausgabe = new Byte[1] { 13 };
 						SP_lauflicht.Write(ausgabe, 0, ausgabe.Length);
 					} catch (System.Exception) {
 						if (!silent) {
@@ -2930,7 +2927,7 @@ namespace JalmeRia {
 
 						byte[] ausgabe;
 						try {
-							ausgabe = new Byte[] { System.Convert.ToByte(Convert.ToChar(13)) };
+							ausgabe = new Byte[] { 13 };
 							SP_lauflicht.Write(ausgabe, 0, ausgabe.Length);
 						} catch (Exception ex) {
 							ex.ToString();
@@ -2951,9 +2948,7 @@ namespace JalmeRia {
 						if (txt.StartsWith(mtKennung)) {
 							MSG_BT_search_mt4000_device = "Gerät an " + SP_lauflicht.PortName + " gefunden.";
 							SetTextThreadSave(MSG_BT_search_mt4000_device);
-							Object[] selectComPortIndex = new Object[1];
-							selectComPortIndex.SetValue(sp_names[sp], 0);
-							int myindex = CB_COM_Select.Items.IndexOf(selectComPortIndex[0]);
+							int myindex = CB_COM_Select.Items.IndexOf(sp_names[sp]);
 							if (myindex >= 0) {
 								CB_COM_Select.SelectedIndex = myindex;
 							}

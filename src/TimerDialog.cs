@@ -488,8 +488,6 @@ namespace JalmeRia
 		{}
 		void DG_events_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
 		{
-			int row = e.RowIndex;
-			int col = e.ColumnIndex;
 		}
 		void DG_events_CellEndEdit(object sender, DataGridViewCellEventArgs e)
 		{
@@ -528,7 +526,6 @@ namespace JalmeRia
 		{}
 		void DG_events_DefaultValuesNeeded(object sender, DataGridViewRowEventArgs e)
 		{
-			Object edrv = e.Row.DataBoundItem;
 		}
 		
 		void DG_events_NewRowNeeded(object sender, DataGridViewRowEventArgs e)
@@ -536,7 +533,6 @@ namespace JalmeRia
 		
 		void DG_events_CellClick(object sender, DataGridViewCellEventArgs e)
 		{
-			int rowCount = DG_events.RowCount;
 		}
 
 		/// <summary>
@@ -567,11 +563,8 @@ namespace JalmeRia
 						for (int j = 0; j < summanzahlaltezeilen; j++) {
 							// A copy is added only while Rows.Count, which includes the new-row
 							// placeholder, is below MAX_EVENTS.
-							bool check01 = (DG_events.Rows.Count < MAX_EVENTS);
-							bool check02 = DG_events.Rows[j].Selected;
-							bool check03 = DG_events.Rows[j].IsNewRow;
-							if (check01) {
-								if (check02 && !check03) {
+							if (DG_events.Rows.Count < MAX_EVENTS) {
+								if (DG_events.Rows[j].Selected && !DG_events.Rows[j].IsNewRow) {
 									object[] itemarray = new object[DG_events.Rows[j].Cells.Count];
 									for (int i = 0; i < DG_events.Rows[j].Cells.Count; i++) {
 										itemarray[i] = DG_events.Rows[j].Cells[i].Value;
