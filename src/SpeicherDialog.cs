@@ -95,8 +95,8 @@ namespace JalmeRia {
 		private static bool überblenden = false;
 		private static bool einblenden = false;
 		private static int blendencount = 0;
-		private static int ii = 0;
-		private static int jj = 0;
+		private static int spaltenSchritt = 0;
+		private static int zeilenSchritt = 0;
 		private const bool zentriert = true;
 		private const bool linksbündig = false;
 		private const string mtKennung = "MT4007";
@@ -259,9 +259,9 @@ namespace JalmeRia {
 			new Properties.Settings();
 
 			String myVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
-			String[] arr1 = myVersion.Split('.');
+			String[] versionParts = myVersion.Split('.');
 			// Shows major.minor.build only.
-			versionToolStripMenuItem.Text = "Version " + arr1[0] + "." + arr1[1] + "." + arr1[2];
+			versionToolStripMenuItem.Text = "Version " + versionParts[0] + "." + versionParts[1] + "." + versionParts[2];
 			gridInit = true;
 
 			delayTimer.Enabled = false;
@@ -755,8 +755,8 @@ namespace JalmeRia {
 		}
 
 		private void einstellungenToolStripMenuItem1_Click(System.Object sender, System.EventArgs e) {
-			SimulatorEinstellungen myED = new SimulatorEinstellungen();
-			myED.ShowDialog();
+			SimulatorEinstellungen mySE = new SimulatorEinstellungen();
+			mySE.ShowDialog();
 		}
 
 		private void infoToolStripMenuItem_Click(System.Object sender, System.EventArgs e) {
@@ -1137,8 +1137,8 @@ namespace JalmeRia {
 						}
 						centered = true;
 						drawCentered(centered, anzeigeLength);
-						ii = 0;
-						jj = 0;
+						spaltenSchritt = 0;
+						zeilenSchritt = 0;
 					}
 					// Dissolve: each tick copies one LED per character cell. The column comes from
 					// random_spalten_offset (0..5 within the cell) and the row from
@@ -1146,23 +1146,23 @@ namespace JalmeRia {
 					// blanks first; überblenden lays the new text over the old.
 					for (int hpos = 0; hpos < anzeigeLength; hpos++) {
 
-						int hPos2 = (hpos * numCharCols + random_spalten_offset[(ii + hpos) % RANDOM_SPALTEN]) * 7;
-						int vPos2 = random_zeilen_offset[(jj + hpos) % RANDOM_ZEILEN] * 7;
+						int hPos2 = (hpos * numCharCols + random_spalten_offset[(spaltenSchritt + hpos) % RANDOM_SPALTEN]) * 7;
+						int vPos2 = random_zeilen_offset[(zeilenSchritt + hpos) % RANDOM_ZEILEN] * 7;
 
 						BitBlt(anzeigeHdc, hPos2, vPos2, 7, 7, memHdc, hPos2, vPos2, SRCCOPY);
 					}
-					jj++;
-					// jj runs through 8 values (0..RANDOM_ZEILEN) before ii moves on. The modulo
-					// keeps both table indexes in range.
-					if (jj > RANDOM_ZEILEN) {
-						jj = 0;
-						ii++;
+					zeilenSchritt++;
+					// zeilenSchritt runs through 8 values (0..RANDOM_ZEILEN) before spaltenSchritt
+					// moves on. The modulo keeps both table indexes in range.
+					if (zeilenSchritt > RANDOM_ZEILEN) {
+						zeilenSchritt = 0;
+						spaltenSchritt++;
 					}
 					blendencount++;
 
 					if (blendencount >= anzeigeLength * 3) {
-						ii = 0;
-						jj = 0;
+						spaltenSchritt = 0;
+						zeilenSchritt = 0;
 						blendencount = 0;
 						einblenden = false;
 						überblenden = false;
@@ -1749,7 +1749,7 @@ namespace JalmeRia {
 						retString += Control.TEXTSTEUERSCHRIFT_EINBLENDEN;
 						restString = restString.Substring(12);
 					} else if (restString.StartsWith("<GRAFIK")) {
-						int grafikLength = 7;
+						int tagLength = 7;
 						String temp = restString.Substring(7);
 						int leftLspitzIndex = temp.IndexOf('<');
 						int rightLspitzIndex = temp.IndexOf('>');
@@ -1757,52 +1757,52 @@ namespace JalmeRia {
 						Boolean notHandled = false;
 						if (rightLspitzIndex < 0) {
 							notHandled = true;
-							retString += restString.Substring(0, grafikLength);
-							restString = restString.Substring(grafikLength);
+							retString += restString.Substring(0, tagLength);
+							restString = restString.Substring(tagLength);
 						}
 						if (leftLspitzIndex < rightLspitzIndex && leftLspitzIndex > 0) {
 							notHandled = true;
-							retString += restString.Substring(0, grafikLength + leftLspitzIndex);
-							restString = restString.Substring(grafikLength + leftLspitzIndex);
+							retString += restString.Substring(0, tagLength + leftLspitzIndex);
+							restString = restString.Substring(tagLength + leftLspitzIndex);
 						}
 						if (!notHandled) {
 							if (rightLspitzIndex > 0) {
 								String substr = temp.Substring(0, rightLspitzIndex);
 								try {
 									zahl = Convert.ToInt32(substr);
-									grafikLength = grafikLength + substr.Length;
+									tagLength = tagLength + substr.Length;
 									if (zahl >= 256) {
 										notHandled = true;
-										int indexBis = grafikLength + 1;
+										int indexBis = tagLength + 1;
 										if (indexBis > restString.Length) {
 											retString += restString.Substring(0, restString.Length);
 										} else {
-											retString += restString.Substring(0, grafikLength + 1);
+											retString += restString.Substring(0, tagLength + 1);
 										}
-										restString = restString.Substring(grafikLength + 1);
+										restString = restString.Substring(tagLength + 1);
 									}
 								} catch (FormatException) {
 									notHandled = true;
-									int indexBis = grafikLength + rightLspitzIndex + 1;
+									int indexBis = tagLength + rightLspitzIndex + 1;
 									if (indexBis > restString.Length) {
 										retString += restString.Substring(0, restString.Length);
 									} else {
-										retString += restString.Substring(0, grafikLength + rightLspitzIndex + 1);
+										retString += restString.Substring(0, tagLength + rightLspitzIndex + 1);
 									}
-									restString = restString.Substring(grafikLength + rightLspitzIndex + 1);
+									restString = restString.Substring(tagLength + rightLspitzIndex + 1);
 								} catch (Exception e) {
 									e.ToString();
 									notHandled = true;
 								}
 							} else {
 								notHandled = true;
-								int indexBis = grafikLength + rightLspitzIndex + 1;
+								int indexBis = tagLength + rightLspitzIndex + 1;
 								if (indexBis > restString.Length) {
 									retString += restString.Substring(0, restString.Length);
 								} else {
-									retString += restString.Substring(0, grafikLength + rightLspitzIndex + 1);
+									retString += restString.Substring(0, tagLength + rightLspitzIndex + 1);
 								}
-								restString = restString.Substring(grafikLength + rightLspitzIndex + 1);
+								restString = restString.Substring(tagLength + rightLspitzIndex + 1);
 							}
 						}
 						if (!notHandled) {
@@ -1816,8 +1816,8 @@ namespace JalmeRia {
 								zahl = 10;
 							}
 							retString += Convert.ToChar(zahl);
-							grafikLength++;
-							restString = restString.Substring(grafikLength);
+							tagLength++;
+							restString = restString.Substring(tagLength);
 						}
 					} else if (restString.StartsWith("<STERN>")) {
 						retString += Control.TEXTSTEUERSCHRIFT_STERN;
@@ -1835,7 +1835,7 @@ namespace JalmeRia {
 						retString += Control.TEXTSTEUERSCHRIFT_TEMPERATUR;
 						restString = restString.Substring(12);
 					} else if (restString.StartsWith("<TEMPERATUR")) {
-						int grafikLength = 11;
+						int tagLength = 11;
 						String temp = restString.Substring(11);
 						int leftLspitzIndex = temp.IndexOf('<');
 						int rightLspitzIndex = temp.IndexOf('>');
@@ -1843,53 +1843,53 @@ namespace JalmeRia {
 						Boolean notHandled = false;
 						if (rightLspitzIndex < 0) {
 							notHandled = true;
-							retString += restString.Substring(0, grafikLength);
-							restString = restString.Substring(grafikLength);
+							retString += restString.Substring(0, tagLength);
+							restString = restString.Substring(tagLength);
 						}
 						if (leftLspitzIndex < rightLspitzIndex && leftLspitzIndex > 0) {
 							notHandled = true;
-							retString += restString.Substring(0, grafikLength + leftLspitzIndex);
-							restString = restString.Substring(grafikLength + leftLspitzIndex);
+							retString += restString.Substring(0, tagLength + leftLspitzIndex);
+							restString = restString.Substring(tagLength + leftLspitzIndex);
 						}
 						if (!notHandled) {
 							if (rightLspitzIndex > 0) {
 								String substr = temp.Substring(0, rightLspitzIndex);
 								try {
 									zahl = Convert.ToInt32(substr);
-									grafikLength = grafikLength + substr.Length;
+									tagLength = tagLength + substr.Length;
 									if (zahl > 8) {
 										notHandled = true;
-										int indexBis = grafikLength + rightLspitzIndex + 1;
+										int indexBis = tagLength + rightLspitzIndex + 1;
 										if (indexBis > restString.Length) {
 											retString += restString.Substring(0, restString.Length);
 											restString = restString.Substring(restString.Length);
 										} else {
-											retString += restString.Substring(0, grafikLength + rightLspitzIndex + 1);
-											restString = restString.Substring(grafikLength + rightLspitzIndex + 1);
+											retString += restString.Substring(0, tagLength + rightLspitzIndex + 1);
+											restString = restString.Substring(tagLength + rightLspitzIndex + 1);
 										}
 									}
 								} catch (FormatException) {
 									notHandled = true;
-									int indexBis = grafikLength + rightLspitzIndex + 1;
+									int indexBis = tagLength + rightLspitzIndex + 1;
 									if (indexBis > restString.Length) {
 										retString += restString.Substring(0, restString.Length);
 									} else {
-										retString += restString.Substring(0, grafikLength + rightLspitzIndex + 1);
+										retString += restString.Substring(0, tagLength + rightLspitzIndex + 1);
 									}
-									restString = restString.Substring(grafikLength + rightLspitzIndex + 1);
+									restString = restString.Substring(tagLength + rightLspitzIndex + 1);
 								} catch (Exception e) {
 									e.ToString();
 									notHandled = true;
 								}
 							} else {
 								notHandled = true;
-								int indexBis = grafikLength + rightLspitzIndex + 1;
+								int indexBis = tagLength + rightLspitzIndex + 1;
 								if (indexBis > restString.Length) {
 									retString += restString.Substring(0, restString.Length);
 								} else {
-									retString += restString.Substring(0, grafikLength + rightLspitzIndex + 1);
+									retString += restString.Substring(0, tagLength + rightLspitzIndex + 1);
 								}
-								restString = restString.Substring(grafikLength + rightLspitzIndex + 1);
+								restString = restString.Substring(tagLength + rightLspitzIndex + 1);
 							}
 						}
 						if (!notHandled) {
@@ -1901,8 +1901,8 @@ namespace JalmeRia {
 								zahl = 8;
 							}
 							retString += Convert.ToChar(zahl);
-							grafikLength++;
-							restString = restString.Substring(grafikLength);
+							tagLength++;
+							restString = restString.Substring(tagLength);
 						}
 					} else if (restString.StartsWith("<ÜBERBLENDEN>")) {
 						retString += Control.TEXTSTEUERSCHRIFT_UEBERBLENDEN;
@@ -1914,7 +1914,7 @@ namespace JalmeRia {
 						retString += Control.TEXTSTEUERSCHRIFT_DATUM;
 						restString = restString.Substring(7);
 					} else if (restString.StartsWith("<PAUSE")) {
-						int grafikLength = 6;
+						int tagLength = 6;
 						String temp = restString.Substring(6);
 						int leftLspitzIndex = temp.IndexOf('<');
 						int rightLspitzIndex = temp.IndexOf('>');
@@ -1922,52 +1922,52 @@ namespace JalmeRia {
 						Boolean notHandled = false;
 						if (rightLspitzIndex < 0) {
 							notHandled = true;
-							retString += restString.Substring(0, grafikLength);
-							restString = restString.Substring(grafikLength);
+							retString += restString.Substring(0, tagLength);
+							restString = restString.Substring(tagLength);
 						}
 						if (leftLspitzIndex < rightLspitzIndex && leftLspitzIndex > 0) {
 							notHandled = true;
-							retString += restString.Substring(0, grafikLength + leftLspitzIndex);
-							restString = restString.Substring(grafikLength + leftLspitzIndex);
+							retString += restString.Substring(0, tagLength + leftLspitzIndex);
+							restString = restString.Substring(tagLength + leftLspitzIndex);
 						}
 						if (!notHandled) {
 							if (rightLspitzIndex > 0) {
 								String substr = temp.Substring(0, rightLspitzIndex);
 								try {
 									zahl = Convert.ToInt32(substr);
-									grafikLength = grafikLength + substr.Length;
+									tagLength = tagLength + substr.Length;
 									if (zahl >= 256) {
 										notHandled = true;
-										int indexBis = grafikLength + 1;
+										int indexBis = tagLength + 1;
 										if (indexBis > restString.Length) {
 											retString += restString.Substring(0, restString.Length);
 										} else {
-											retString += restString.Substring(0, grafikLength + 1);
+											retString += restString.Substring(0, tagLength + 1);
 										}
-										restString = restString.Substring(grafikLength + 1);
+										restString = restString.Substring(tagLength + 1);
 									}
 								} catch (FormatException) {
 									notHandled = true;
-									int indexBis = grafikLength + rightLspitzIndex + 1;
+									int indexBis = tagLength + rightLspitzIndex + 1;
 									if (indexBis > restString.Length) {
 										retString += restString.Substring(0, restString.Length);
 									} else {
-										retString += restString.Substring(0, grafikLength + rightLspitzIndex + 1);
+										retString += restString.Substring(0, tagLength + rightLspitzIndex + 1);
 									}
-									restString = restString.Substring(grafikLength + rightLspitzIndex + 1);
+									restString = restString.Substring(tagLength + rightLspitzIndex + 1);
 								} catch (Exception e) {
 									e.ToString();
 									notHandled = true;
 								}
 							} else {
 								notHandled = true;
-								int indexBis = grafikLength + rightLspitzIndex + 1;
+								int indexBis = tagLength + rightLspitzIndex + 1;
 								if (indexBis > restString.Length) {
 									retString += restString.Substring(0, restString.Length);
 								} else {
-									retString += restString.Substring(0, grafikLength + rightLspitzIndex + 1);
+									retString += restString.Substring(0, tagLength + rightLspitzIndex + 1);
 								}
-								restString = restString.Substring(grafikLength + rightLspitzIndex + 1);
+								restString = restString.Substring(tagLength + rightLspitzIndex + 1);
 							}
 						}
 						if (!notHandled) {
@@ -1979,8 +1979,8 @@ namespace JalmeRia {
 								zahl = 30;
 							}
 							retString += Convert.ToChar(zahl);
-							grafikLength++;
-							restString = restString.Substring(grafikLength);
+							tagLength++;
+							restString = restString.Substring(tagLength);
 						}
 					} else if (restString.StartsWith("<ZENTRIERT>")) {
 						retString += Control.TEXTSTEUERSCHRIFT_ZENTRIEREN;

@@ -232,30 +232,30 @@ namespace JalmeRia
 				 [9]: Status
 				 [10]: timesort = minutecount_string
 				*/
-				string dummy = DG_events.Rows[i].Cells[5].FormattedValue.ToString();
-				if(!dummy.Equals("")) {
+				string wert = DG_events.Rows[i].Cells[5].FormattedValue.ToString();
+				if(!wert.Equals("")) {
 					int mt = 0;
-					if(!Int32.TryParse(dummy, out mt) || mt<1 || mt>31) {
+					if(!Int32.TryParse(wert, out mt) || mt<1 || mt>31) {
 						fehlermeldung[5] = "Der Wert für Monatstag muss eine Ganzzahl von 1 bis 31 sein\n\r";
 						fehler = true;
 					} 
 					// Pads a single digit to match the combo items, e.g. "7" becomes "07".
 					// Two-digit entries stay as typed.
-					if(mt<10 && dummy.Length==1) {
-						DG_events.Rows[i].Cells[5].Value = "0"+dummy;
+					if(mt<10 && wert.Length==1) {
+						DG_events.Rows[i].Cells[5].Value = "0"+wert;
 					}
 				}
 				
-				dummy = DG_events.Rows[i].Cells[3].FormattedValue.ToString();
-				if(!dummy.Equals("")) {
+				wert = DG_events.Rows[i].Cells[3].FormattedValue.ToString();
+				if(!wert.Equals("")) {
 					int std = 0;
-					if(!Int32.TryParse(dummy, out std) || std<0 || std>23) {
+					if(!Int32.TryParse(wert, out std) || std<0 || std>23) {
 						fehlermeldung[3] = "Der Wert für Stunden muss eine Ganzzahl von 0 bis 23 sein\n\r";
 						fehler = true;
 					}
 					// e.g. "5" becomes "05" so the hour always has two digits.
-					if(std<10 && dummy.Length==1) {
-						DG_events.Rows[i].Cells[3].Value = "0"+dummy;
+					if(std<10 && wert.Length==1) {
+						DG_events.Rows[i].Cells[3].Value = "0"+wert;
 					}
 				} else if(zeitdefekt > 8) {
 					// Reached only when Stunde is empty and MonatsTag, Monat or Jahr is set (sum
@@ -263,15 +263,15 @@ namespace JalmeRia
 					DG_events.Rows[i].Cells[3].Value="00";
 				}
 				
-				dummy = DG_events.Rows[i].Cells[2].FormattedValue.ToString();
-				if(!dummy.Equals("")) {
+				wert = DG_events.Rows[i].Cells[2].FormattedValue.ToString();
+				if(!wert.Equals("")) {
 					int min = 0;
-					if(!Int32.TryParse(dummy, out min) || min<0 || min>59) {
+					if(!Int32.TryParse(wert, out min) || min<0 || min>59) {
 						fehlermeldung[2] = String.Format("Der Wert für Minuten muss eine Ganzzahl von 0 bis 59 sein. Fehlerhafter Wert: {0}\n\r",min);
 						fehler = true;
 					}
-					if(min<10 && dummy.Length==1) {
-						DG_events.Rows[i].Cells[2].Value = "0"+dummy;
+					if(min<10 && wert.Length==1) {
+						DG_events.Rows[i].Cells[2].Value = "0"+wert;
 					}
 				} else if(zeitdefekt > 4) {
 					// Above 4 means Stunde, MonatsTag, Monat or Jahr is set. Speicher alone (2)
@@ -279,16 +279,16 @@ namespace JalmeRia
 					DG_events.Rows[i].Cells[2].Value="00";
 				}
 				
-				dummy = DG_events.Rows[i].Cells[1].FormattedValue.ToString();
-				if(dummy.Equals(""))
+				wert = DG_events.Rows[i].Cells[1].FormattedValue.ToString();
+				if(wert.Equals(""))
 				{
 					fehlermeldung[1] = "Sie müssen einen SpeicherNamen auswählen\n\r";
 					fehler = true;
 				}
 
-				dummy = DG_events.Rows[i].Cells[7].FormattedValue.ToString();
+				wert = DG_events.Rows[i].Cells[7].FormattedValue.ToString();
 					int jahrx = 0;
-					if(!dummy.Equals("") && (!Int32.TryParse(dummy, out jahrx) || jahrx<0 || jahrx>99)) {
+					if(!wert.Equals("") && (!Int32.TryParse(wert, out jahrx) || jahrx<0 || jahrx>99)) {
 						fehlermeldung[7] = "Der Wert für Jahr muss eine Ganzzahl zwischen 0 und 99 sein";
 						fehler = true;
 					}
@@ -441,8 +441,8 @@ namespace JalmeRia
 					// If the constructor rejects the date, e.g. a month index of 0, the row keeps
 					// its previous timesort.
 					try {
-						DateTime dummy1 = new DateTime(jahr,monat,monatsTag,std,min,0);
-						DG_events.Rows[i].Cells[10].Value=dummy1.Ticks.ToString(TIMESORT_FORMATSTRING);
+						DateTime zeitpunkt = new DateTime(jahr,monat,monatsTag,std,min,0);
+						DG_events.Rows[i].Cells[10].Value=zeitpunkt.Ticks.ToString(TIMESORT_FORMATSTRING);
 					} catch(ArgumentOutOfRangeException) {
 					}
 				}
@@ -569,30 +569,30 @@ namespace JalmeRia
 									for (int i = 0; i < DG_events.Rows[j].Cells.Count; i++) {
 										itemarray[i] = DG_events.Rows[j].Cells[i].Value;
 									}
-									int MTdummy = this.monatsTagDataGridViewTextBoxColumn.Items.IndexOf(itemarray[5]);
-									int Mdummy = this.monatDataGridViewTextBoxColumn.Items.IndexOf(itemarray[6]);
+									int monatsTag = this.monatsTagDataGridViewTextBoxColumn.Items.IndexOf(itemarray[5]);
+									int monat = this.monatDataGridViewTextBoxColumn.Items.IndexOf(itemarray[6]);
 									// Only rows with both MonatsTag and Monat set are copied.
 									// Index 0 is the empty entry.
-									if (MTdummy > 0 && Mdummy > 0) {
-										int Jdummy = getIntFromObj(itemarray[7].ToString());
+									if (monatsTag > 0 && monat > 0) {
+										int jahr = getIntFromObj(itemarray[7].ToString());
 										// getIntFromObj gives 0 for an empty or unparsable year,
 										// which here means the current year; 25 means 2025.
-										if (Jdummy == 0) {
-											Jdummy = DateTime.Now.Year;
-										} else if (Jdummy < 100) {
-											Jdummy += 2000;
+										if (jahr == 0) {
+											jahr = DateTime.Now.Year;
+										} else if (jahr < 100) {
+											jahr += 2000;
 										}
 										int minuten = getIntFromObj(itemarray[2].ToString());
 										int stunden = getIntFromObj(itemarray[3].ToString());
-										DateTime zeitdummy = new DateTime(Jdummy, Mdummy, MTdummy, stunden, minuten, 0);
-										zeitdummy=zeitdummy.AddDays(monatsTagSchiebung);
+										DateTime zeit = new DateTime(jahr, monat, monatsTag, stunden, minuten, 0);
+										zeit=zeit.AddDays(monatsTagSchiebung);
 										
 										// Day and month are written back as combo item text, e.g.
 										// day 3 as "03" and month 2 as "Feb".
-										itemarray[5] = monatsTagDataGridViewTextBoxColumn.Items[zeitdummy.Day].ToString();
-										itemarray[6] = monatDataGridViewTextBoxColumn.Items[zeitdummy.Month].ToString();
+										itemarray[5] = monatsTagDataGridViewTextBoxColumn.Items[zeit.Day].ToString();
+										itemarray[6] = monatDataGridViewTextBoxColumn.Items[zeit.Month].ToString();
 										
-										itemarray[10]=zeitdummy.Ticks.ToString(TIMESORT_FORMATSTRING);
+										itemarray[10]=zeit.Ticks.ToString(TIMESORT_FORMATSTRING);
 										
 											// The copy goes into the bound Event table, and the
 											// grid shows it through data binding.
